@@ -4,6 +4,7 @@ namespace Excel_Tool_V2
     using System.Collections.Generic;
     using System.Linq;
     using Microsoft.Office.Interop.Excel;
+    using Range = Microsoft.Office.Interop.Excel.Range;
 
     public class MainClass : ViewModelBase
     {
