@@ -18,7 +18,7 @@ namespace Excel_Tool_V2
         public static string GetValueByCell(Worksheet sheet, object row, int column)
         {
             var cell = (Range)sheet.Cells[row, column];
-            return Convert.ToString(cell.Value) ?? "";
+            return Convert.ToString(cell.Value);
         }
 
         public static void SetValueByCell(Worksheet sheet, object row, int column, object value)
