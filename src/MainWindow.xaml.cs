@@ -111,7 +111,7 @@ namespace Excel_Tool_V2
             string text = ScaningUtil.SnippingToText();
             List<char> TempB = Reg.MacthesCollection(text, @"\d");
             string money = new string(TempB.ToArray());
-            try { mainClass.TextMoneySCThu = String.Format("{0:0,0}", Convert.ToInt32(money)); } catch { }
+            try { mainClass.TextMoneySCThu = String.Format("{0:0,0}", Convert.ToInt64(money)); } catch { }
             this.Show();
         }
 
@@ -157,7 +157,7 @@ namespace Excel_Tool_V2
                 string text = ScaningUtil.SnippingToText();
                 List<char> TempB = Reg.MacthesCollection(text, @"\d");
                 string money = new string(TempB.ToArray());
-                try { mainClass.TextEndDateORGTT = String.Format("{0:0,0}", Convert.ToInt32(money)); } catch { }
+                try { mainClass.TextEndDateORGTT = String.Format("{0:0,0}", Convert.ToInt64(money)); } catch { }
 
             }
             this.Show();
