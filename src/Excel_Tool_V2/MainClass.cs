@@ -582,6 +582,8 @@ namespace Excel_Tool_V2
         }
         public void SelectRow()
         {
+            if (this.xlAppAll == null)
+                return;
             string test = xlAppAll.ActiveCell.get_Address(System.Type.Missing, System.Type.Missing, XlReferenceStyle.xlA1, System.Type.Missing, System.Type.Missing);
             var s = Reg.MacthesCollection(test, @"\d");
             String r = new String(s.ToArray());
@@ -851,6 +853,14 @@ namespace Excel_Tool_V2
                         var d23 = new String(tmp2.GetRange(4, 4).ToArray());
                         string tmp0 = d23 + d22 + d21;
                         ExcelUtils.SetValueByCell(this.worksheetTool, rowAdd, 10, tmp0);
+                        try
+                        {
+                            this.xlAppTool.ActiveWorkbook.Save();
+                        }
+                        catch (Exception)
+                        {
+                            CheckSave = false;
+                        }
 
 
                     }

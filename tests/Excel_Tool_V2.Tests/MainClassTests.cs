@@ -44,6 +44,7 @@ namespace Excel_Tool_V2.Tests
         public void SelectRowAndCheckInfroShowTheCustomerOfTheActiveRow()
         {
             var empty = new MainClass();
+            empty.SelectRow();
             empty.CheckInfro();
             Assert.Equal("Kiểm tra lại Dòng Cel hoặc Excel File", empty.Information);
 
@@ -83,10 +84,11 @@ namespace Excel_Tool_V2.Tests
             mainClass.ExcuteDatatoExcel();
 
             Assert.Equal("Done, Refesh Data đi nhé!!!", mainClass.ThongBao);
-            Assert.Equal("HD001", ExcelUtils.GetValueByCell(mainClass.worksheetTool, 8, 4));
-            Assert.Equal("20210115", ExcelUtils.GetValueByCell(mainClass.worksheetTool, 8, 9));
-            Assert.Equal("20220115", ExcelUtils.GetValueByCell(mainClass.worksheetTool, 8, 10));
             Assert.True(mainClass.CloseandCheck());
+            var savedTool = ExcelUtils.OpenExcelFile(toolPath, 1).Item2;
+            Assert.Equal("HD001", ExcelUtils.GetValueByCell(savedTool, 8, 4));
+            Assert.Equal("20210115", ExcelUtils.GetValueByCell(savedTool, 8, 9));
+            Assert.Equal("20220115", ExcelUtils.GetValueByCell(savedTool, 8, 10));
             var saved = ExcelUtils.OpenExcelFile(Path.Combine(this.folder, "master.xlsx"), 1).Item2;
             Assert.Equal("LOS-7", ExcelUtils.GetValueByCell(saved, 12, 26));
             Assert.Equal("BH.XANGDAU.PJICO", ExcelUtils.GetValueByCell(saved, 12, 28));
