@@ -59,18 +59,18 @@ namespace Excel_Tool_V2
             }
         }
 
-        private string tb;
+        private string thongbao;
 
         public string ThongBao
         {
             get
             {
-                return this.tb;
+                return this.thongbao;
             }
 
             set
             {
-                this.tb = value;
+                this.thongbao = value;
                 this.OnPropertyChanged("ThongBao");
             }
         }
@@ -107,18 +107,18 @@ namespace Excel_Tool_V2
             }
         }
 
-        private string texdatetlos;
+        private string textdatelos;
 
         public string TextDateLOS
         {
             get
             {
-                return this.texdatetlos;
+                return this.textdatelos;
             }
 
             set
             {
-                this.texdatetlos = value;
+                this.textdatelos = value;
                 this.OnPropertyChanged("TextDateLOS");
             }
         }
@@ -584,10 +584,9 @@ namespace Excel_Tool_V2
         {
             if (this.xlAppAll == null)
                 return;
-            string test = xlAppAll.ActiveCell.get_Address(System.Type.Missing, System.Type.Missing, XlReferenceStyle.xlA1, System.Type.Missing, System.Type.Missing);
-            var s = Reg.MacthesCollection(test, @"\d");
-            String r = new String(s.ToArray());
-            this.SelectedRow = r;
+            string address = xlAppAll.ActiveCell.get_Address(System.Type.Missing, System.Type.Missing, XlReferenceStyle.xlA1, System.Type.Missing, System.Type.Missing);
+            var digits = Reg.MacthesCollection(address, @"\d");
+            this.SelectedRow = new String(digits.ToArray());
         }
 
         public void CheckInfro()
@@ -725,7 +724,7 @@ namespace Excel_Tool_V2
             return result;
         }
 
-        public void Test()
+        public void FindEmptyToolRow()
         {
             int row = 6;
             for (int i = 6; i < 500; i++)
@@ -758,19 +757,19 @@ namespace Excel_Tool_V2
                         // Loại
                         ExcelUtils.SetValueByCell(this.worksheetAll, SelectedRow, 30, SelectedLBH);
                         // Start Date                     
-                        var tmp1 = Reg.MacthesCollection(TextStartDateORMaSB, @"\d");
-                        var d11 = new String(tmp1.GetRange(0, 2).ToArray());
-                        var d12 = new String(tmp1.GetRange(2, 2).ToArray());
-                        var d13 = new String(tmp1.GetRange(4, 4).ToArray());
-                        string tmp = d13 + d12 + d11;
-                        ExcelUtils.SetValueByCell(this.worksheetAll, SelectedRow, 31, tmp);
+                        var startDigits = Reg.MacthesCollection(TextStartDateORMaSB, @"\d");
+                        var startDay = new String(startDigits.GetRange(0, 2).ToArray());
+                        var startMonth = new String(startDigits.GetRange(2, 2).ToArray());
+                        var startYear = new String(startDigits.GetRange(4, 4).ToArray());
+                        string startDate = startYear + startMonth + startDay;
+                        ExcelUtils.SetValueByCell(this.worksheetAll, SelectedRow, 31, startDate);
                         // End Date  
-                        var tmp2 = Reg.MacthesCollection(TextEndDateORGTT, @"\d");
-                        var d21 = new String(tmp2.GetRange(0, 2).ToArray());
-                        var d22 = new String(tmp2.GetRange(2, 2).ToArray());
-                        var d23 = new String(tmp2.GetRange(4, 4).ToArray());
-                        string tmp0 =  d23 + d22 + d21 ;
-                        ExcelUtils.SetValueByCell(this.worksheetAll, SelectedRow, 32, tmp0);
+                        var endDigits = Reg.MacthesCollection(TextEndDateORGTT, @"\d");
+                        var endDay = new String(endDigits.GetRange(0, 2).ToArray());
+                        var endMonth = new String(endDigits.GetRange(2, 2).ToArray());
+                        var endYear = new String(endDigits.GetRange(4, 4).ToArray());
+                        string endDate =  endYear + endMonth + endDay ;
+                        ExcelUtils.SetValueByCell(this.worksheetAll, SelectedRow, 32, endDate);
                         // Giam sat
                         ExcelUtils.SetValueByCell(this.worksheetAll, SelectedRow, 33, SelectedGCBH);
                         // Chung tu
@@ -778,12 +777,12 @@ namespace Excel_Tool_V2
                         // Ket qua kiem tra
                         ExcelUtils.SetValueByCell(this.worksheetAll, SelectedRow, 36, SelectedKQKT);
                         // TGTTBH                    
-                        var tmp3 = Reg.MacthesCollection(NgayTBB, @"\d");
-                        var d31 = new String(tmp3.GetRange(0, 2).ToArray());
-                        var d32 = new String(tmp3.GetRange(2, 2).ToArray());
-                        var d33 = new String(tmp3.GetRange(4, 4).ToArray());
-                        string tmp5 = d32 + "/" + d31 + "/" + d33;
-                        ExcelUtils.SetValueByCell(this.worksheetAll, SelectedRow, 39, tmp5);
+                        var tbbDigits = Reg.MacthesCollection(NgayTBB, @"\d");
+                        var tbbDay = new String(tbbDigits.GetRange(0, 2).ToArray());
+                        var tbbMonth = new String(tbbDigits.GetRange(2, 2).ToArray());
+                        var tbbYear = new String(tbbDigits.GetRange(4, 4).ToArray());
+                        string tbbDate = tbbMonth + "/" + tbbDay + "/" + tbbYear;
+                        ExcelUtils.SetValueByCell(this.worksheetAll, SelectedRow, 39, tbbDate);
                         // Time
                         ExcelUtils.SetValueByCell(this.worksheetAll, SelectedRow, 41, NowTime);
                         // Date
@@ -795,12 +794,12 @@ namespace Excel_Tool_V2
                         // Trạng thái nợ
                         ExcelUtils.SetValueByCell(this.worksheetAll, SelectedRow, 45, SelectedTTNL);
                         // HSD BH
-                        var tmp6 = Reg.MacthesCollection(TextDateLOS, @"\d");
-                        var d61 = new String(tmp6.GetRange(0, 2).ToArray());
-                        var d62 = new String(tmp6.GetRange(2, 2).ToArray());
-                        var d63 = new String(tmp6.GetRange(4, 4).ToArray());
-                        string tmp7 = d62 + "/" + d61 + "/" + d63;
-                        ExcelUtils.SetValueByCell(this.worksheetAll, SelectedRow, 52, tmp7);
+                        var hsdDigits = Reg.MacthesCollection(TextDateLOS, @"\d");
+                        var hsdDay = new String(hsdDigits.GetRange(0, 2).ToArray());
+                        var hsdMonth = new String(hsdDigits.GetRange(2, 2).ToArray());
+                        var hsdYear = new String(hsdDigits.GetRange(4, 4).ToArray());
+                        string hsdDate = hsdMonth + "/" + hsdDay + "/" + hsdYear;
+                        ExcelUtils.SetValueByCell(this.worksheetAll, SelectedRow, 52, hsdDate);
                         try
                         {
                             this.xlAppAll.ActiveWorkbook.Save();
@@ -819,10 +818,10 @@ namespace Excel_Tool_V2
                         int i = 6;
                         while (i < 500)
                         {
-                            var comAdd = (Range)this.worksheetTool.Cells[i, 5];
-                            if ((comAdd.Value == "" ||
-                        comAdd.Value == null ||
-                        comAdd.Value == String.Empty))
+                            var cell = (Range)this.worksheetTool.Cells[i, 5];
+                            if ((cell.Value == "" ||
+                        cell.Value == null ||
+                        cell.Value == String.Empty))
                             {
                                 rowAdd = i;
                                 break;
@@ -840,19 +839,19 @@ namespace Excel_Tool_V2
                         // Loại
                         ExcelUtils.SetValueByCell(this.worksheetTool, rowAdd, 8, SelectedLBH);
                         // Start Date   
-                        var tmp1 = Reg.MacthesCollection(TextStartDateORMaSB, @"\d");
-                        var d11 = new String(tmp1.GetRange(0, 2).ToArray());
-                        var d12 = new String(tmp1.GetRange(2, 2).ToArray());
-                        var d13 = new String(tmp1.GetRange(4, 4).ToArray());
-                        string tmp = d13 + d12 + d11;
-                        ExcelUtils.SetValueByCell(this.worksheetTool, rowAdd, 9, tmp);
+                        var startDigits = Reg.MacthesCollection(TextStartDateORMaSB, @"\d");
+                        var startDay = new String(startDigits.GetRange(0, 2).ToArray());
+                        var startMonth = new String(startDigits.GetRange(2, 2).ToArray());
+                        var startYear = new String(startDigits.GetRange(4, 4).ToArray());
+                        string startDate = startYear + startMonth + startDay;
+                        ExcelUtils.SetValueByCell(this.worksheetTool, rowAdd, 9, startDate);
                         // End Date  
-                        var tmp2 = Reg.MacthesCollection(TextEndDateORGTT, @"\d");
-                        var d21 = new String(tmp2.GetRange(0, 2).ToArray());
-                        var d22 = new String(tmp2.GetRange(2, 2).ToArray());
-                        var d23 = new String(tmp2.GetRange(4, 4).ToArray());
-                        string tmp0 = d23 + d22 + d21;
-                        ExcelUtils.SetValueByCell(this.worksheetTool, rowAdd, 10, tmp0);
+                        var endDigits = Reg.MacthesCollection(TextEndDateORGTT, @"\d");
+                        var endDay = new String(endDigits.GetRange(0, 2).ToArray());
+                        var endMonth = new String(endDigits.GetRange(2, 2).ToArray());
+                        var endYear = new String(endDigits.GetRange(4, 4).ToArray());
+                        string endDate = endYear + endMonth + endDay;
+                        ExcelUtils.SetValueByCell(this.worksheetTool, rowAdd, 10, endDate);
                         try
                         {
                             this.xlAppTool.ActiveWorkbook.Save();
@@ -882,12 +881,12 @@ namespace Excel_Tool_V2
                     {
                         // LOS
                         ExcelUtils.SetValueByCell(this.worksheetAll, SelectedRow, 25, TextLOS);
-                        var tmp9 = Reg.MacthesCollection(DateDGL, @"\d");
-                        var d91 = new String(tmp9.GetRange(0, 2).ToArray());
-                        var d92 = new String(tmp9.GetRange(2, 2).ToArray());
-                        var d93 = new String(tmp9.GetRange(4, 4).ToArray());
-                        string tmp10 = d93 + d92 + d91;
-                        ExcelUtils.SetValueByCell(this.worksheetAll, SelectedRow, 27, tmp10);
+                        var dglDigits = Reg.MacthesCollection(DateDGL, @"\d");
+                        var dglDay = new String(dglDigits.GetRange(0, 2).ToArray());
+                        var dglMonth = new String(dglDigits.GetRange(2, 2).ToArray());
+                        var dglYear = new String(dglDigits.GetRange(4, 4).ToArray());
+                        string dglDate = dglYear + dglMonth + dglDay;
+                        ExcelUtils.SetValueByCell(this.worksheetAll, SelectedRow, 27, dglDate);
                         // CTBH                      
                         ExcelUtils.SetValueByCell(this.worksheetAll, SelectedRow, 28, SelectedCTBH);
                         // Tien 
@@ -906,12 +905,12 @@ namespace Excel_Tool_V2
                         // Ket qua kiem tra
                         ExcelUtils.SetValueByCell(this.worksheetAll, SelectedRow, 36, SelectedKQKT);
                         // TGTTBH                    
-                        var tmp3 = Reg.MacthesCollection(NgayTBB, @"\d");
-                        var d31 = new String(tmp3.GetRange(0, 2).ToArray());
-                        var d32 = new String(tmp3.GetRange(2, 2).ToArray());
-                        var d33 = new String(tmp3.GetRange(4, 4).ToArray());
-                        string tmp5 = d32 + "/" + d31 + "/" + d33;
-                        ExcelUtils.SetValueByCell(this.worksheetAll, SelectedRow, 39, tmp5);
+                        var tbbDigits = Reg.MacthesCollection(NgayTBB, @"\d");
+                        var tbbDay = new String(tbbDigits.GetRange(0, 2).ToArray());
+                        var tbbMonth = new String(tbbDigits.GetRange(2, 2).ToArray());
+                        var tbbYear = new String(tbbDigits.GetRange(4, 4).ToArray());
+                        string tbbDate = tbbMonth + "/" + tbbDay + "/" + tbbYear;
+                        ExcelUtils.SetValueByCell(this.worksheetAll, SelectedRow, 39, tbbDate);
                         // Time
                         ExcelUtils.SetValueByCell(this.worksheetAll, SelectedRow, 41, NowTime);
                         // Date
