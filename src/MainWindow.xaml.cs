@@ -42,7 +42,7 @@ namespace Excel_Tool_V2
             
             this.Topmost = true;
 
-            //Oter
+            //Other
             expand = false;
        
             //Bảo hiểm
@@ -82,8 +82,7 @@ namespace Excel_Tool_V2
         {
             this.Hide();
             System.Threading.Thread.Sleep(500);
-            string text = ScaningUtil.SnippingToText();
-            mainClass.TextLOS = text;
+            mainClass.TextLOS = ScaningUtil.SnippingToText();
             this.Show();
         }
 
@@ -92,12 +91,12 @@ namespace Excel_Tool_V2
             this.Hide();
             System.Threading.Thread.Sleep(500);
             string text = ScaningUtil.SnippingToText();
-            List<char> TempB =  Reg.MacthesCollection(text, @"\d");
+            List<char> digits =  Reg.MacthesCollection(text, @"\d");
             try
             {
-                string day = new string(TempB.GetRange(0,2).ToArray());
-                string month = new string(TempB.GetRange(2,2).ToArray());
-                string year = new string(TempB.GetRange(4, TempB.Count - 4).ToArray());
+                string day = new string(digits.GetRange(0,2).ToArray());
+                string month = new string(digits.GetRange(2,2).ToArray());
+                string year = new string(digits.GetRange(4, digits.Count - 4).ToArray());
                 mainClass.TextDateLOS = day + "/" + month + "/20" + year;
             }
             catch { }
@@ -109,8 +108,8 @@ namespace Excel_Tool_V2
             this.Hide();
             System.Threading.Thread.Sleep(500);
             string text = ScaningUtil.SnippingToText();
-            List<char> TempB = Reg.MacthesCollection(text, @"\d");
-            string money = new string(TempB.ToArray());
+            List<char> digits = Reg.MacthesCollection(text, @"\d");
+            string money = new string(digits.ToArray());
             try { mainClass.TextMoneySCThu = String.Format("{0:0,0}", Convert.ToInt64(money)); } catch { }
             this.Show();
         }
@@ -121,12 +120,12 @@ namespace Excel_Tool_V2
             System.Threading.Thread.Sleep(500);
             StartDate.Foreground = Brushes.Black;
             string text = ScaningUtil.SnippingToText();
-            List<char> TempB = Reg.MacthesCollection(text, @"\d");
+            List<char> digits = Reg.MacthesCollection(text, @"\d");
             try
             {
-                string day = new string(TempB.GetRange(0, 2).ToArray());
-                string month = new string(TempB.GetRange(2, 2).ToArray());
-                string year = new string(TempB.GetRange(4, TempB.Count - 4).ToArray());
+                string day = new string(digits.GetRange(0, 2).ToArray());
+                string month = new string(digits.GetRange(2, 2).ToArray());
+                string year = new string(digits.GetRange(4, digits.Count - 4).ToArray());
                 mainClass.TextStartDateORMaSB = day + "/" + month + "/" + year;
             }
             catch { }
@@ -142,12 +141,12 @@ namespace Excel_Tool_V2
             {
                 EndDate.Foreground = Brushes.Black;
                 string text = ScaningUtil.SnippingToText();
-                List<char> TempB = Reg.MacthesCollection(text, @"\d");
+                List<char> digits = Reg.MacthesCollection(text, @"\d");
                 try
                 {
-                    string day = new string(TempB.GetRange(0, 2).ToArray());
-                    string month = new string(TempB.GetRange(2, 2).ToArray());
-                    string year = new string(TempB.GetRange(4, TempB.Count - 4).ToArray());
+                    string day = new string(digits.GetRange(0, 2).ToArray());
+                    string month = new string(digits.GetRange(2, 2).ToArray());
+                    string year = new string(digits.GetRange(4, digits.Count - 4).ToArray());
                     mainClass.TextEndDateORGTT = day + "/" + month + "/" + year;
                 }
                 catch { }
@@ -155,8 +154,8 @@ namespace Excel_Tool_V2
             else
             {
                 string text = ScaningUtil.SnippingToText();
-                List<char> TempB = Reg.MacthesCollection(text, @"\d");
-                string money = new string(TempB.ToArray());
+                List<char> digits = Reg.MacthesCollection(text, @"\d");
+                string money = new string(digits.ToArray());
                 try { mainClass.TextEndDateORGTT = String.Format("{0:0,0}", Convert.ToInt64(money)); } catch { }
 
             }
@@ -245,8 +244,8 @@ namespace Excel_Tool_V2
                 if (LabelStartDate.Content != "Mã SB")
                 {
                     string text = StartDate.Text;
-                    List<char> TempB = Reg.MacthesCollection(text, @"\d");
-                    if (TempB.Count != 8)
+                    List<char> digits = Reg.MacthesCollection(text, @"\d");
+                    if (digits.Count != 8)
                     {
                         StartDate.Foreground = Brushes.Red;
                         mainClass.ThongBao = "Dữ liệu ngày ĐB sai!!!";
@@ -271,8 +270,8 @@ namespace Excel_Tool_V2
             {
                 mainClass.NgayTBB = EndDate.Text;
                 string text = EndDate.Text;
-                List<char> TempB = Reg.MacthesCollection(text, @"\d");
-                if (TempB.Count != 8)
+                List<char> digits = Reg.MacthesCollection(text, @"\d");
+                if (digits.Count != 8)
                 {
                     EndDate.Foreground = Brushes.Red;
                     mainClass.ThongBao = "Dữ liệu ngày KT sai!!!";
@@ -290,8 +289,8 @@ namespace Excel_Tool_V2
                     return;
                 }
                 
-                    List<char> TempB = Reg.MacthesCollection(EndDate.Text.ToString(), @"\d");
-                    string TextStr = new string(TempB.ToArray());
+                    List<char> digits = Reg.MacthesCollection(EndDate.Text, @"\d");
+                    string TextStr = new string(digits.ToArray());
                     if (TextStr == "")
                     {
                         ReadMoney.Content = null;
@@ -316,8 +315,8 @@ namespace Excel_Tool_V2
                     return;
                 }
                 
-                    List<char> TempB = Reg.MacthesCollection(Money.Text.ToString(), @"\d");
-                    string TextStr = new string(TempB.ToArray());
+                    List<char> digits = Reg.MacthesCollection(Money.Text, @"\d");
+                    string TextStr = new string(digits.ToArray());
                     if (TextStr == "")
                     {
                         ReadMoney.Content = null;
@@ -444,8 +443,8 @@ namespace Excel_Tool_V2
         {
             mainClass.NgayTBB = DateDG.Text;
             string text = DateDG.Text;
-            List<char> TempB = Reg.MacthesCollection(text, @"\d");
-            if (TempB.Count != 8)
+            List<char> digits = Reg.MacthesCollection(text, @"\d");
+            if (digits.Count != 8)
             {
                 DateDG.Foreground = Brushes.Red;
                 mainClass.ThongBao = "Dữ liệu ngày ĐG sai!!!";
@@ -463,12 +462,12 @@ namespace Excel_Tool_V2
             System.Threading.Thread.Sleep(500);
             DateDG.Foreground = Brushes.Black;
             string text = ScaningUtil.SnippingToText();
-            List<char> TempB = Reg.MacthesCollection(text, @"\d");
+            List<char> digits = Reg.MacthesCollection(text, @"\d");
             try
             {
-                string day = new string(TempB.GetRange(0, 2).ToArray());
-                string month = new string(TempB.GetRange(2, 2).ToArray());
-                string year = new string(TempB.GetRange(4, TempB.Count - 4).ToArray());
+                string day = new string(digits.GetRange(0, 2).ToArray());
+                string month = new string(digits.GetRange(2, 2).ToArray());
+                string year = new string(digits.GetRange(4, digits.Count - 4).ToArray());
                 mainClass.DateDGL = day + "/" + month + "/" + year;
             }
             catch { }
