@@ -1,0 +1,27 @@
+namespace Excel_Tool_V2.Properties
+{
+    #region Project Settings Code 
+
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "11.0.0.0")]
+    internal sealed class Settings :
+        global::System.Configuration.ApplicationSettingsBase
+    {
+
+        public static Settings Default
+        {
+            get
+            {
+                return defaultInstance;
+            }
+        }
+
+        public Settings()
+        {
+        }
+
+        private static Settings defaultInstance =
+            ((Settings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new Settings())));
+    }
+
+    #endregion Project Settings Code
+}
